@@ -54,7 +54,7 @@ public class RegulatorUI : MonoBehaviour
 
     public void Exit()
     {
-
+        Application.Quit();
     }
 
     public void SettingToInterface()
