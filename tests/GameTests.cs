@@ -26,7 +26,11 @@ public class GameTests
     static void Run(params string[] lines) => Array.ForEach(lines, Program.Run);
     static T Find<T>() => Object.FindObjectsOfType(typeof(T)).Cast<T>().FirstOrDefault();
     static int Count<T>() => Object.FindObjectsOfType(typeof(T)).Length;
-    static string At(Transform t) => $"{Camera.main.WorldToScreenPoint(t.position).x} {Camera.main.WorldToScreenPoint(t.position).y}";
+    static string At(Transform t)
+    {
+        Vector3 p = Camera.main.WorldToScreenPoint(t.position);
+        return $"{p.x} {p.y}";
+    }
     static string Hint => InPlayUI.Instacne.HintText.text;
     static string Score => ScoreUI.Instance.ScoreText.text;
     static bool Home => Find<HomepageUI>().target_panel.activeSelf;
