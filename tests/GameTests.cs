@@ -244,6 +244,7 @@ public class GameTests
     [Fact]
     public void Mode2RoundEndsWhenAllAreFound()
     {
+        UnityEngine.Random.InitState(14); //这一局有目标物品被更大的盖住
         Run("click HomepageUI.BeginButton 1", "wait 0.5");
         int count = RangeItemControl.Instance.OverNum;
         for (int i = 0; i < count; i++)
@@ -252,6 +253,19 @@ public class GameTests
         Assert.Equal(count.ToString(), Score);
         Assert.Equal($"{RangeItemControl.Instance.FindRT}:{RangeItemControl.Instance.OverNum}", Hint);
         Assert.InRange(Count<Item>(), 1, 48);
+    }
+
+    [Fact]
+    public void Mode2TargetIsATypeInTheGrid()
+    {
+        var ric = RangeItemControl.Instance;
+        ric.WidthGrid = ric.HighGrid = 1; //只有一个物品：每局的目标都是它的类型
+        Run("click HomepageUI.BeginButton 1");
+        for (int i = 0; i < 3; i++)
+        {
+            Assert.Equal($"{Find<Item>().MyData.类型}:1", Hint);
+            Tap(true);
+        }
     }
 
     [Fact]
@@ -279,6 +293,8 @@ public class GameTests
         Run("wait 0.5");
         Assert.True(grid.position.x > x);
         Assert.Equal(count, Count<Item>());
+        Run("press 140 960", "wait 0.3", "move 1040 960", "wait 1", "release", "wait 1");
+        Assert.InRange(grid.position.x, -4, 4); //拖出范围后回到范围里
     }
 
     [Fact]

@@ -173,8 +173,7 @@ public class RangeItemControl : MonoBehaviour
         {
             //脱离矩阵
             //让矩阵回来
-            runSpeed /= 5;
-            AllItem.position = Vector3.Lerp(AllItem.position, Vector3.zero - AllItem.position, runSpeed * Time.deltaTime);
+            AllItem.position = Vector3.Lerp(AllItem.position, Vector3.zero - AllItem.position, runSpeed / 5 * Time.deltaTime);
 
             if (!OutTheMatrix(AllItem.position))
             {
@@ -359,6 +358,10 @@ public class RangeItemControl : MonoBehaviour
     {
         AllCloneItem[tar.MyData.类型].Remove(tar);
         Destroy(tar.gameObject);
+        if (OverNum > AllCloneItem[FindRT.ToString()].Count)
+        {//被盖住移除后，目标数量不超过剩下的
+            ChangeNum(AllCloneItem[FindRT.ToString()].Count - OverNum);
+        }
     }
 
     public void ClearData()
@@ -382,7 +385,10 @@ public class RangeItemControl : MonoBehaviour
         ClearData();
         AllItem.position = Vector3.zero;
         CloneOBJ();
-        FindRT = (RubbishType)Random.Range(0, 4);
+        do
+        {//只找网格里有的类型
+            FindRT = (RubbishType)Random.Range(0, 4);
+        } while (!AllCloneItem.ContainsKey(FindRT.ToString()) || AllCloneItem[FindRT.ToString()].Count == 0);
         OverNum = AllCloneItem[FindRT.ToString()].Count>5? Random.Range(5, AllCloneItem[FindRT.ToString()].Count) : AllCloneItem[FindRT.ToString()].Count;
 
         getTime = MaxTime.Evaluate(OverNum / (float)100);
