@@ -273,7 +273,11 @@ public class GameTests
     {
         Run("click HomepageUI.BeginButton 1", "wait 0.5");
         var types = new string[3];
-        for (int i = 0; i < 3; i++)
+        types[0] = Tap(false).MyData.类型;
+        for (int n = RangeItemControl.Instance.OverNum; n > 0; n--)
+            Tap(true); //过关后错误还记着
+        Run("wait 0.5");
+        for (int i = 1; i < 3; i++)
             types[i] = Tap(false).MyData.类型;
         Assert.False(GameOverUI.Instance.Content.activeSelf);
         Run("wait 1.1");

@@ -91,6 +91,7 @@ public class RangeItemControl : MonoBehaviour
 
         if (b)
         {//创建物体
+            mistakeID = 0;
             RestData();
         }
     }
@@ -394,7 +395,6 @@ public class RangeItemControl : MonoBehaviour
         getTime = MaxTime.Evaluate(OverNum / (float)100);
         TimeUI.Instance.RestData((int)getTime, (int)(getTime*6));
         ChangeUI();
-        mistakeID = 0;
 
     }
 }
