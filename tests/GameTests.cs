@@ -31,7 +31,7 @@ public class GameTests
         Vector3 p = Camera.main.WorldToScreenPoint(t.position);
         return $"{p.x} {p.y}";
     }
-    static string Hint => InPlayUI.Instacne.HintText.text;
+    static string Hint => InPlayUI.Instance.HintText.text;
     static string Score => ScoreUI.Instance.ScoreText.text;
     static bool Home => Find<HomepageUI>().target_panel.activeSelf;
 
@@ -60,7 +60,7 @@ public class GameTests
     public void StartShowsHomeWithMusicAndFallingSprites()
     {
         Assert.True(Home);
-        Assert.False(InPlayUI.Instacne.target_panel.activeSelf);
+        Assert.False(InPlayUI.Instance.target_panel.activeSelf);
         Assert.Equal(GameType.Await, GameControl.Instance.MyType);
         Assert.Contains("♪ 背景音乐", said.ToString());
         Run("wait 1");
@@ -311,7 +311,7 @@ public class GameTests
         Assert.True(ItemControl.Instance.CanWork);
         Run("wait 60", "click GameOverUI.HomepageButton", "wait 1");
         Assert.True(Home);
-        Assert.False(InPlayUI.Instacne.target_panel.activeSelf);
+        Assert.False(InPlayUI.Instance.target_panel.activeSelf);
         Assert.Equal(1, Count<Float>());
     }
 

@@ -10,7 +10,7 @@ public class Float : MonoBehaviour
     private bool canMove;
     float speed = 0.1f;
     Vector3 pos;
-    float angeSpeed;
+    float angleSpeed;
 
     // Start is called before the first frame update
     void Start()
@@ -32,7 +32,7 @@ public class Float : MonoBehaviour
             pos.Set(MyMoveMode.x.Evaluate(speed), MyMoveMode.y.Evaluate(speed), 0);
             transform.position += pos;
 
-            transform.Rotate(Vector3.forward * angeSpeed);
+            transform.Rotate(Vector3.forward * angleSpeed);
         }
     }
 
@@ -43,7 +43,7 @@ public class Float : MonoBehaviour
         SonSR.sprite = sp;
 
         MyMoveMode = mm;
-        angeSpeed = MyMoveMode.z.Evaluate(Random.Range(0, 1f));
+        angleSpeed = MyMoveMode.z.Evaluate(Random.Range(0, 1f));
     }
 
     void Die()

@@ -27,7 +27,7 @@ public class Item : MonoBehaviour
         Invoke("ClearPolygonCollider", 1);
     }
 
-    public void ChangeTheItemData(ItemData id,Sprite sp,bool pc=false)
+    public void ChangeTheItemData(ItemData data,Sprite sp,bool pc=false)
     {
         MySprite.sprite=sp;
         if (pc)
@@ -37,9 +37,9 @@ public class Item : MonoBehaviour
         }
 
         //添加数据
-        MyData.名字 = id.名字;
-        MyData.类型 = id.类型;
-        MyData.描述 = id.描述;
+        MyData.名字 = data.名字;
+        MyData.类型 = data.类型;
+        MyData.描述 = data.描述;
     }
 
     //清除2D碰撞

@@ -30,7 +30,7 @@ public class ItemControl : MonoBehaviour
     [Header("目标物品")]
     public GameObject TargetObj; //当前移动对象
     private Sprite TargetSp;
-    private ItemData TargetID;
+    private ItemData TargetData;
     public Item TargetItem;
 
     public List<Sprite>ALLSprite=new List<Sprite>();//所有的物体
@@ -75,7 +75,7 @@ public class ItemControl : MonoBehaviour
             ItemFollow = Input.GetMouseButton(0);
             Up = Input.GetMouseButtonUp(0);
             MoveItem();
-            MosseUp();
+            MouseUp();
         }
     }
 
@@ -98,7 +98,7 @@ public class ItemControl : MonoBehaviour
     /// <summary>
     /// PC机抬起的同时做一下处理
     /// </summary>
-    void MosseUp()
+    void MouseUp()
     {
         if (Up)
         {
@@ -111,7 +111,7 @@ public class ItemControl : MonoBehaviour
 
                 TimeUI.Instance.AddTime();
 
-                ScoreUI.Instance.AddSoure(1);
+                ScoreUI.Instance.AddScore(1);
                 ChangeTheItem();
 
             }
@@ -137,10 +137,10 @@ public class ItemControl : MonoBehaviour
         TargetRu = "";
 
         TargetSp=GetSprite();
-        TargetID = LoadData.Instance.FindData(TargetSp.name);
+        TargetData = LoadData.Instance.FindData(TargetSp.name);
 
-        TargetItem.ChangeTheItemData(TargetID, TargetSp);
-        InPlayUI.Instacne.SetMessage(TargetID.名字);
+        TargetItem.ChangeTheItemData(TargetData, TargetSp);
+        InPlayUI.Instance.SetMessage(TargetData.名字);
     }
 
     public Sprite GetSprite()

@@ -43,12 +43,12 @@ public class LoadData : MonoBehaviour
 
         for (int i = 0; i < _tempALL.Count; i++)
         {
-            ItemData id = new ItemData();
-            id.名字 = _tempALL[i]["名字"].ToString();
-            id.类型 = _tempALL[i]["类型"].ToString();
-            id.描述 = _tempALL[i]["描述"].ToString();
+            ItemData data = new ItemData();
+            data.名字 = _tempALL[i]["名字"].ToString();
+            data.类型 = _tempALL[i]["类型"].ToString();
+            data.描述 = _tempALL[i]["描述"].ToString();
 
-            AllData.Add(id);
+            AllData.Add(data);
         }
     }
 

@@ -31,7 +31,7 @@ public class RangeItemControl : MonoBehaviour
     public int WidthGrid; //横向密度
     public int HighGrid; //纵向密度
     public Vector2 interval;
-    Vector2 interval_2;
+    Vector2 halfInterval;
 
     Vector2 BeginPos;
 
@@ -50,7 +50,7 @@ public class RangeItemControl : MonoBehaviour
     PolygonCollider2D clonePC;
 
     Sprite TargetSp;
-    ItemData TargetID;
+    ItemData TargetData;
 
 
     bool mouseDown;
@@ -62,10 +62,10 @@ public class RangeItemControl : MonoBehaviour
     public float RunSpeed;
     float runSpeed;
     bool changeSpeed;
-    bool lookRecor;
+    bool lookRecord;
     [Header("场景射线检测")]
     public LayerMask DetectionLayer;
-    Item detectionIten;
+    Item detectionItem;
     int mistakeID;
 
     Ray ray;
@@ -121,10 +121,10 @@ public class RangeItemControl : MonoBehaviour
 
             //点击
 
-            if (!lookRecor)
+            if (!lookRecord)
             {
                 changeSpeed = false;
-                lookRecor = true;
+                lookRecord = true;
                 recordPos = AllItem.position - Camera.main.ScreenToWorldPoint(Input.mousePosition); 
                 recordPos.z = 0;
                 runSpeed = RunSpeed;            
@@ -150,7 +150,7 @@ public class RangeItemControl : MonoBehaviour
             downTimer.RestoreTimer();//松开后计算时间复位
             outTime = false;
             //抬起
-            lookRecor= false;
+            lookRecord= false;
 
         }
         if (changeSpeed)
@@ -200,22 +200,22 @@ public class RangeItemControl : MonoBehaviour
         ray = Camera.main.ScreenPointToRay(Input.mousePosition);
         if (Physics.Raycast(ray, out raycastHit, 15, DetectionLayer))
         {
-            detectionIten = raycastHit.collider.transform.parent.GetComponent<Item>();
+            detectionItem = raycastHit.collider.transform.parent.GetComponent<Item>();
 
-            if (FindRT.ToString() == detectionIten.MyData.类型)
+            if (FindRT.ToString() == detectionItem.MyData.类型)
             {
                 SoundControl.Instance.PlaySource(true);
                 ChangeNum(-1);
 
                 TimeUI.Instance.AddTime();
 
-                ScoreUI.Instance.AddSoure(1);
+                ScoreUI.Instance.AddScore(1);
             }
             else
             {
                 SoundControl.Instance.PlaySource(false);
 
-                GameOverUI.MistakeItemData[mistakeID].SetData(detectionIten.MySprite.sprite, detectionIten.MyData);
+                GameOverUI.MistakeItemData[mistakeID].SetData(detectionItem.MySprite.sprite, detectionItem.MyData);
 
                 MistakeUI.Instance.ShowMistake();
                 mistakeID++;
@@ -223,8 +223,8 @@ public class RangeItemControl : MonoBehaviour
                 TimeUI.Instance.MinusTime();
             }
 
-            RemoveTheData(detectionIten);
-            detectionIten = null;
+            RemoveTheData(detectionItem);
+            detectionItem = null;
         }
     }
 
@@ -248,7 +248,7 @@ public class RangeItemControl : MonoBehaviour
         BeginPos=ScopePs[0].position; 
 
         //边距根据中央区域适应
-        interval_2.Set(interval.x/2, interval.y/2);
+        halfInterval.Set(interval.x/2, interval.y/2);
        
     }
 
@@ -268,16 +268,16 @@ public class RangeItemControl : MonoBehaviour
                     BeginPos.y + (k + 1) * interval.y, 0);
 
                 //位置在格子中央，并且中央偏移
-                rX = DownLeft.x + interval_2.x + Random.Range(-interval_2.x, interval_2.x)*0.5f;
-                rY=  DownLeft.y+ interval_2.y + Random.Range(-interval_2.y, interval_2.y) * 0.5f;
+                rX = DownLeft.x + halfInterval.x + Random.Range(-halfInterval.x, halfInterval.x)*0.5f;
+                rY=  DownLeft.y+ halfInterval.y + Random.Range(-halfInterval.y, halfInterval.y) * 0.5f;
                 clonePos.Set(rX, rY, 0);
                 //预设生成
                 cloneItem = Instantiate(ItemPre, clonePos, ItemPre.transform.rotation, AllItem).GetComponent<Item>();
 
                 //其他数据
                 TargetSp = ItemControl.Instance.GetSprite();
-                TargetID = LoadData.Instance.FindData(TargetSp.name);
-                cloneItem.ChangeTheItemData(TargetID, TargetSp, true);
+                TargetData = LoadData.Instance.FindData(TargetSp.name);
+                cloneItem.ChangeTheItemData(TargetData, TargetSp, true);
                 cloneItem.name = TargetSp.name;
                 //垃圾桶容器添加
                 AddData(cloneItem);
@@ -304,7 +304,7 @@ public class RangeItemControl : MonoBehaviour
     //改变UI
     void ChangeUI()
     {
-        InPlayUI.Instacne.SetMessage(FindRT.ToString() + ":" + OverNum);
+        InPlayUI.Instance.SetMessage(FindRT.ToString() + ":" + OverNum);
     }
 
     /// <summary>
@@ -381,7 +381,7 @@ public class RangeItemControl : MonoBehaviour
     {
         changeSpeed = false;
         outTime = false;
-        lookRecor = false;
+        lookRecord = false;
         runSpeed = 0;
         ClearData();
         AllItem.position = Vector3.zero;

@@ -28,7 +28,7 @@ public class Rubbish : MonoBehaviour
         {
             closeTime.RestoreTimer();
             closeTime.StartTimer = false;
-            ClsoeVerdict();
+            CloseVerdict();
         }
     }
 
@@ -64,7 +64,7 @@ public class Rubbish : MonoBehaviour
         VerdictSprite.sprite = b ? TrueSprite : FalseSprite;
         closeTime.StartTimer = true;
     }
-    public void ClsoeVerdict()
+    public void CloseVerdict()
     {
         VerdictSprite.enabled = false;
     }
@@ -74,7 +74,7 @@ public class Rubbish : MonoBehaviour
     public void RestData()
     {
         closeTime.StartTimer = false;
-        ClsoeVerdict();
+        CloseVerdict();
         CanChaneg = true;
     }
 }

@@ -3,12 +3,12 @@ using UnityEngine.UI;
 
 public class InPlayUI : WindowUI
 {
-    public static InPlayUI Instacne;
+    public static InPlayUI Instance;
     public Text HintText;
     public override void Awake()
     {
         base.Awake();
-        Instacne = this;
+        Instance = this;
     }
 
     public override void Start()

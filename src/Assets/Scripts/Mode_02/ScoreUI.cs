@@ -20,7 +20,7 @@ public class ScoreUI : MonoBehaviour
         RestData();
     }
 
-    public void AddSoure(int num)
+    public void AddScore(int num)
     {
         NowScore += num;
         ScoreText.text = NowScore.ToString();

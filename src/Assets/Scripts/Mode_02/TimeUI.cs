@@ -14,10 +14,10 @@ public class TimeUI : MonoBehaviour
     [Header("当前时间")]
     [SerializeField]
     private int nowTime;
-    public int NowTime { get => nowTime; set => ChangenowTime(value); }
+    public int NowTime { get => nowTime; set => ChangeNowTime(value); }
     public Timer _timer = new Timer(1f, true);
 
-    private void ChangenowTime(int num)
+    private void ChangeNowTime(int num)
     {
         nowTime = num;
         nowTime = Mathf.Clamp(nowTime, 0, MaxTime);
