@@ -29,7 +29,7 @@ public class BgmController : MonoBehaviour
     }
     public void changeBgm()
     {
-        switch (UnityEngine.Random.Range(0,2))
+        switch (Random.Range(0,2))
         {
             case 0:
 

@@ -50,7 +50,7 @@ public class Item : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D it)
     {
-        if (it.CompareTag("Player"))
+        if (it.CompareTag(RangeItemControl.PlayerTag))
         {
             if (it.GetComponent<Item>().MySprite.sprite.bounds.size.magnitude> MySprite.sprite.bounds.size.magnitude)
             {

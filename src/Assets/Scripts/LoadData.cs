@@ -39,7 +39,7 @@ public class LoadData : MonoBehaviour
 
     void Load()
     {
-        JsonData _tempALL = JsonMapper.ToObject(Resources.Load("垃圾计划").ToString());
+        JsonData _tempALL = JsonMapper.ToObject(Resources.Load(AllString.OcName).ToString());
 
         for (int i = 0; i < _tempALL.Count; i++)
         {

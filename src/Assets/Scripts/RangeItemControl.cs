@@ -12,7 +12,7 @@ public class RangeItemControl : MonoBehaviour
     float getTime;
 
     public const string PlayerTag = "Player";
-    public const string _s = ":";
+    public const string Separator = ":";
 
     public GameObject Content;
 
@@ -231,9 +231,7 @@ public class RangeItemControl : MonoBehaviour
     //改变待检测垃圾类型
     public void Change()
     {
-        int types=Random.Range(0, 4);
-
-        FindRT = (RubbishType)types;
+        FindRT = (RubbishType)Random.Range(0, 4);
     }
 
     void GetInterval()
@@ -304,7 +302,7 @@ public class RangeItemControl : MonoBehaviour
     //改变UI
     void ChangeUI()
     {
-        InPlayUI.Instance.SetMessage(FindRT.ToString() + ":" + OverNum);
+        InPlayUI.Instance.SetMessage(FindRT.ToString() + Separator + OverNum);
     }
 
     /// <summary>
@@ -392,7 +390,7 @@ public class RangeItemControl : MonoBehaviour
         } while (!AllCloneItem.ContainsKey(FindRT.ToString()) || AllCloneItem[FindRT.ToString()].Count == 0);
         OverNum = AllCloneItem[FindRT.ToString()].Count>5? Random.Range(5, AllCloneItem[FindRT.ToString()].Count) : AllCloneItem[FindRT.ToString()].Count;
 
-        getTime = MaxTime.Evaluate(OverNum / (float)100);
+        getTime = MaxTime.Evaluate(OverNum / 100f);
         TimeUI.Instance.RestData((int)getTime, (int)(getTime*6));
         ChangeUI();
 

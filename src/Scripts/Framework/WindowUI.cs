@@ -7,7 +7,7 @@ public class WindowUI : MonoBehaviour
     public virtual void Awake() { }
     public virtual void Start()
     {
-        RegulatorUI.Instance.window_change += Instance_window_change; ;
+        RegulatorUI.Instance.window_change += Instance_window_change;
     }
 
     private void Instance_window_change(WindowType my)

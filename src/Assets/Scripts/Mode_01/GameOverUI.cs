@@ -25,8 +25,7 @@ public class GameOverUI : MonoBehaviour
     {
         for (int i = 0; i < 3; i++)
         {
-            Mistake m = new Mistake();
-            MistakeItemData[i] = m;
+            MistakeItemData[i] = new Mistake();
         }
 
     }

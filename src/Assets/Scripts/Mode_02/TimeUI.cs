@@ -21,7 +21,7 @@ public class TimeUI : MonoBehaviour
     {
         nowTime = num;
         nowTime = Mathf.Clamp(nowTime, 0, MaxTime);
-        ChangeImage.fillAmount = (float)nowTime / (float)MaxTime;
+        ChangeImage.fillAmount = (float)nowTime / MaxTime;
         if (nowTime <= 0)
         {
             Debug.Log( "时间到了，输了");
